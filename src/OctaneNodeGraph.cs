@@ -1,0 +1,168 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace OctaneUI
+{
+    /// <summary>
+    /// Managed wrapper over a native node graph handle; it forwards calls with this graph's handle.
+    /// </summary>
+    internal class OctaneNodeGraph : OctaneItem
+    {
+        internal OctaneNodeGraph(IntPtr graph) : base(graph)
+        {
+        }
+
+        static internal OctaneNodeGraph Create(NodeGraphType type, OctaneNodeGraph ownerGraph)
+        {
+            // ownerGraph is dereferenced without a check, so a null owner throws before the native
+            // call is made.
+            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNodeGraph_Create(type, ownerGraph.IntPtr);
+            return (handle != IntPtr.Zero) ? new OctaneNodeGraph(handle) : null;
+        }
+
+        internal NodeGraphInfo Info()
+        {
+            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNodeGraph_Info(IntPtr);
+            return (handle != IntPtr.Zero) ? new NodeGraphInfo((OctaneUIVM.OctanePlugin.ApiNodeGraphInfo) Marshal.PtrToStructure(handle, typeof(OctaneUIVM.OctanePlugin.ApiNodeGraphInfo))) : null;
+        }
+
+        internal NodeGraphType Type { get { return (NodeGraphType) OctaneUIVM.OctanePlugin.ApiNodeGraph_Type(this.IntPtr); } }
+
+        /// <summary>
+        /// The native call fills a freshly created native item array, which GetItemArray then
+        /// converts into managed wrappers.
+        /// </summary>
+        internal OctaneItem[] GetOwnedItems()
+        {
+            IntPtr itemArrayHandle = OctaneUIVM.OctanePlugin.ApiItemArray_Create();
+            OctaneUIVM.OctanePlugin.ApiNodeGraph_GetOwnedItems(this.IntPtr, itemArrayHandle);
+            OctaneItem[] items = GetItemArray(itemArrayHandle);
+            return items;
+        }
+
+        /// <summary>
+        /// Input and output nodes are collected through an item array but converted with
+        /// GetNodeArray, so every entry is wrapped as a node.
+        /// </summary>
+        internal OctaneNode[] GetInputNodes()
+        {
+            IntPtr itemArrayHandle = OctaneUIVM.OctanePlugin.ApiItemArray_Create();
+            OctaneUIVM.OctanePlugin.ApiNodeGraph_GetInputNodes(this.IntPtr, itemArrayHandle);
+            OctaneNode[] nodes = GetNodeArray(itemArrayHandle);
+            return nodes;
+        }
+
+        internal OctaneNode[] GetOutputNodes()
+        {
+            IntPtr itemArrayHandle = OctaneUIVM.OctanePlugin.ApiItemArray_Create();
+            OctaneUIVM.OctanePlugin.ApiNodeGraph_GetOutputNodes(this.IntPtr, itemArrayHandle);
+            OctaneNode[] nodes = GetNodeArray(itemArrayHandle);
+            return nodes;
+        }
+
+        /// <summary>
+        /// recurse = false restricts the search to this graph's own items.
+        /// </summary>
+        internal OctaneNode[] FindNodes(NodeType type, bool recurse = false)
+        {
+            IntPtr nodeArrayHandle = OctaneUIVM.OctanePlugin.ApiNodeArray_Create();
+            OctaneUIVM.OctanePlugin.ApiNodeGraph_FindNodes(this.IntPtr, type, nodeArrayHandle, recurse);
+            OctaneNode[] nodes = GetNodeArray(nodeArrayHandle);
+            return nodes;
+        }
+
+        internal OctaneNode FindFirstNode(NodeType type)
+        {
+            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNodeGraph_FindFirstNode(this.IntPtr, type);
+            return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
+        }
+
+        internal OctaneNode FindFirstOutputNode(NodePinType pinType)
+        {
+            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNodeGraph_FindFirstOutputNode(this.IntPtr, pinType);
+            return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
+        }
+
+        internal OctaneItem[] FindItemsByName(String name, bool recurse = false)
+        {
+            IntPtr itemArrayHandle = OctaneUIVM.OctanePlugin.ApiItemArray_Create();
+            OctaneUIVM.OctanePlugin.ApiNodeGraph_FindItemsByName(this.IntPtr, name, itemArrayHandle, recurse);
+            OctaneItem[] items = GetItemArray(itemArrayHandle);
+            return items;
+        }
+
+        /// <summary>
+        /// The center is passed by value, unlike the pin setters, which pass structs by ref.
+        /// </summary>
+        internal void Recenter(OctaneFloat2 center)
+        {
+            OctaneUIVM.OctanePlugin.ApiNodeGraph_Recenter(this.IntPtr, center);
+        }
+
+        internal void Clear()
+        {
+            OctaneUIVM.OctanePlugin.ApiNodeGraph_Clear(this.IntPtr);
+        }
+
+        internal void CopyFrom(OctaneNodeGraph source)
+        {
+            // Zero pointers and a zero count are passed for the optional item-mapping arguments.
+            OctaneUIVM.OctanePlugin.ApiNodeGraph_CopyFrom(this.IntPtr, source.IntPtr, IntPtr.Zero, UIntPtr.Zero, IntPtr.Zero);
+        }
+
+        internal void CopyFrom(OctaneNodeGraph source, OctaneItem[] origItems, out OctaneItem[] copiedItems)
+        {
+            OctaneUIVM.OctanePlugin.ApiNodeGraph_CopyFrom(this.IntPtr, source.IntPtr, IntPtr.Zero, UIntPtr.Zero, IntPtr.Zero);
+            copiedItems = null;
+        }
+
+        internal OctaneItem CopyFrom(OctaneItem sourceItem)
+        {
+            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNodeGraph_CopyFrom(this.IntPtr, sourceItem.IntPtr);
+            return (handle != IntPtr.Zero) ? new OctaneItem(handle) : null;
+        }
+
+        internal OctaneItem CopyItemTree(OctaneItem rootItem)
+        {
+            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNodeGraph_CopyItemTree(this.IntPtr, rootItem.IntPtr);
+            return (handle != IntPtr.Zero) ? new OctaneItem(handle) : null;
+        }
+
+        internal OctaneItem[] CopyFrom(OctaneItem[] sourceItems)
+        {
+            return null;
+        }
+
+        internal OctaneItem[] CopyFrom(OctaneItem[] sourceItems, out OctaneItem[] sourceItemCopies)
+        {
+            sourceItemCopies = null;
+            return null;
+        }
+
+        internal OctaneItem[] CopyFrom(OctaneItem[] sourceItems, OctaneItem[] origItems, out OctaneItem[] sourceItemCopies, out OctaneItem[] origItemCopies)
+        {
+            sourceItemCopies = null;
+            origItemCopies = null;
+            return null;
+        }
+
+        internal OctaneNodeGraph GroupItems(OctaneItem[] items, bool sendUpdateEnded)
+        {
+            return null;
+        }
+
+        internal void Ungroup(bool sendUpdateEnded, out OctaneItem[] ungroupedItems)
+        {
+            ungroupedItems = null;
+        }
+
+        internal void ShowWindow()
+        {
+            OctaneUIVM.OctanePlugin.ApiNodeGraph_ShowWindow(this.IntPtr);
+        }
+
+        internal void Unfold(bool recursive = false) {
+            OctaneUIVM.OctanePlugin.ApiNodeGraph_Unfold(this.IntPtr, recursive);
+        }
+    }
+}

@@ -1,0 +1,77 @@
+namespace OctaneUI
+{
+    /// <summary>
+    /// Values are grouped in bands: 99 to 119, 201 to 222, 301 to 311, and 400 alone, with gaps
+    /// between bands, so a curve cannot be picked by a dense index.
+    /// </summary>
+    enum ResponseCurveId
+    {
+        //AGFA
+        CURVE_AGFACOLOR_FUTURA_100CD = 99,
+        CURVE_AGFACOLOR_FUTURA_200CD = 100,
+        CURVE_AGFACOLOR_FUTURA_400CD = 101,
+        CURVE_AGFACOLOR_FUTURA_II_100CD = 102,
+        CURVE_AGFACOLOR_FUTURA_II_200CD = 103,
+        CURVE_AGFACOLOR_FUTURA_II_400CD = 104,
+        CURVE_AGFACOLOR_HDC_100_PLUSCD = 105,
+        CURVE_AGFACOLOR_HDC_200_PLUSCD = 106,
+        CURVE_AGFACOLOR_HDC_400_PLUSCD = 107,
+        CURVE_AGFACOLOR_OPTIMA_II_100CD = 108,
+        CURVE_AGFACOLOR_OPTIMA_II_200CD = 109,
+        CURVE_AGFACOLOR_ULTRA_050CD = 110,
+        CURVE_AGFACOLOR_VISTA_100CD = 111,
+        CURVE_AGFACOLOR_VISTA_200CD = 112,
+        CURVE_AGFACOLOR_VISTA_400CD = 113,
+        CURVE_AGFACOLOR_VISTA_800CD = 114,
+        CURVE_AGFACHROME_CT_PRECISA_100CD = 115,
+        CURVE_AGFACHROME_CT_PRECISA_200CD = 116,
+        CURVE_AGFACHROME_RSX2_050CD = 117,
+        CURVE_AGFACHROME_RSX2_100CD = 118,
+        CURVE_AGFACHROME_RSX2_200CD = 119,
+
+        /// <summary>
+        /// This group has no heading of its own but continues the same band as the entries that
+        /// follow.
+        /// </summary>
+        CURVE_ADVANTIX_100CD = 201,
+        CURVE_ADVANTIX_200CD = 202,
+        CURVE_ADVANTIX_400CD = 203,
+        CURVE_GOLD_100CD = 204,
+        CURVE_GOLD_200CD = 205,
+        CURVE_MAX_ZOOM_800CD = 206,
+        CURVE_PORTRA_100TCD = 207,
+        CURVE_PORTRA_160NCCD = 208,
+        CURVE_PORTRA_160VCCD = 209,
+        CURVE_PORTRA_800CD = 210,
+        CURVE_PORTRA_400VCCD = 211,
+        CURVE_PORTRA_400NCCD = 212,
+
+        //KODAK
+        CURVE_EKTACHROME_100_PLUSCD = 213,
+        CURVE_EKTACHROME_320TCD = 214,
+        CURVE_EKTACHROME_400XCD = 215,
+        CURVE_EKTACHROME_64CD = 216,
+        CURVE_EKTACHROME_64TCD = 217,
+        CURVE_EKTACHROME_E100SCD = 218,
+        CURVE_EKTACHROME_100CD = 219,
+        CURVE_KODACHROME_200CD = 220,
+        CURVE_KODACHROME_25 = 221,
+        CURVE_KODACHROME_64CD = 222,
+
+        //POLA
+        CURVE_F125CD = 301,
+        CURVE_F250CD = 302,
+        CURVE_F400CD = 303,
+        CURVE_FCICD = 304,
+        CURVE_DSCS315_1 = 305,
+        CURVE_DSCS315_2 = 306,
+        CURVE_DSCS315_3 = 307,
+        CURVE_DSCS315_4 = 308,
+        CURVE_DSCS315_5 = 309,
+        CURVE_DSCS315_6 = 310,
+        CURVE_FP2900Z = 311,
+
+        //OTHER
+        CURVE_LINEAR = 400,
+    };
+}
