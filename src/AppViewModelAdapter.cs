@@ -1,14 +1,10 @@
 namespace OctaneUI
 {
-  using Models;
-  using NodeEditor;
   using System;
   using System.Windows;
   using System.Windows.Controls;
   using System.Windows.Interop;
 
-  using OctaneWindow = ViewModels.OctaneWindow;
-  using Globals;
 
   /// <summary>
   /// The explicit values are part of the contract, so renumbering would change the meaning of

@@ -1,13 +1,10 @@
 namespace OctaneUI
 {
-using Models;
-using NodeEditor;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Interop;
-using OctaneWindow = ViewModels.OctaneWindow;
 
 internal enum AnimationMode
 {

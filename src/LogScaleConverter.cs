@@ -20,9 +20,7 @@ namespace OctaneUI
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             double doubleVal = (double)value;
-            // Exp then truncates toward zero, so a round trip can come back one lower, e.g.
-            // log(10) may return 9.
-            return (int)System.Math.Exp(doubleVal);
+            return (int)System.Math.Round(System.Math.Exp(doubleVal));
         }
     }
 }

@@ -1,8 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-using Octane;
-using OctanePlugin = OctaneUIVM.OctanePlugin;
+using OctanePlugin = OctaneUI.OctanePlugin;
 
 
 namespace OctaneUI

@@ -2,10 +2,7 @@ using System;
 using OctaneUIVM;
 using System.Windows.Input;
 using System.Windows.Controls;
-using OctaneUIVM.ViewModels;
-using OctaneUIVM.ViewModels.Resources;
 using OctaneUI.Properties;
-using OctaneUIVM.Views;
 
 namespace OctaneUI
 {

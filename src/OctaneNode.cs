@@ -19,7 +19,7 @@ namespace OctaneUI
         {
             // The owner graph is dereferenced without a check, so a null ownerGraph throws before
             // any native call is made.
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_Create(type, ownerGraph.IntPtr, configurePins);
+            IntPtr handle = OctanePlugin.ApiNode_Create(type, ownerGraph.IntPtr, configurePins);
             // A zero handle means the native side refused to create the node, and the caller gets
             // null instead of a wrapper around an invalid handle.
             return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
@@ -29,43 +29,43 @@ namespace OctaneUI
 
         internal bool AddDynamicPinForLoading(NodePinType type, String name)
         {
-            return OctaneUIVM.OctanePlugin.ApiNode_AddDynamicPinForLoading(this.IntPtr, type, name);
+            return OctanePlugin.ApiNode_AddDynamicPinForLoading(this.IntPtr, type, name);
         }
 
         internal NodeInfo Info()
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_Info(this.IntPtr);
+            IntPtr handle = OctanePlugin.ApiNode_Info(this.IntPtr);
             // The native call returns a pointer to an info structure, which is marshalled into a
             // managed copy here; a zero pointer yields null rather than an empty info object.
-            return (handle != IntPtr.Zero) ? new NodeInfo((OctaneUIVM.OctanePlugin.ApiNodeInfo) Marshal.PtrToStructure(handle, typeof(OctaneUIVM.OctanePlugin.ApiNodeInfo))) : null;
+            return (handle != IntPtr.Zero) ? new NodeInfo((OctanePlugin.ApiNodeInfo) Marshal.PtrToStructure(handle, typeof(OctanePlugin.ApiNodeInfo))) : null;
         }
 
-        internal NodeType Type { get { return (NodeType) OctaneUIVM.OctanePlugin.ApiNode_Type(this.IntPtr); } }
+        internal NodeType Type { get { return (NodeType) OctanePlugin.ApiNode_Type(this.IntPtr); } }
         /// <summary>
         /// Passing configurePins = false to Create leaves pins unset, and this call fills them in
         /// afterwards.
         /// </summary>
         internal void ConfigureEmptyPins()
         {
-            OctaneUIVM.OctanePlugin.ApiNode_ConfigureEmptyPins(this.IntPtr);
+            OctanePlugin.ApiNode_ConfigureEmptyPins(this.IntPtr);
         }
 
         // pin functions
-        internal uint PinCount { get { return OctaneUIVM.OctanePlugin.ApiNode_PinCount(this.IntPtr); } }
+        internal uint PinCount { get { return OctanePlugin.ApiNode_PinCount(this.IntPtr); } }
         /// <summary>
         /// Static and dynamic pin counts are read separately from PinCount; each one is a separate
         /// native call, so the three values are not read as a single snapshot.
         /// </summary>
-        internal uint StaticPinCount { get { return OctaneUIVM.OctanePlugin.ApiNode_StaticPinCount(this.IntPtr); } }
-        internal uint DynPinCount { get { return OctaneUIVM.OctanePlugin.ApiNode_DynPinCount(this.IntPtr); } }
+        internal uint StaticPinCount { get { return OctanePlugin.ApiNode_StaticPinCount(this.IntPtr); } }
+        internal uint DynPinCount { get { return OctanePlugin.ApiNode_DynPinCount(this.IntPtr); } }
         /// <summary>
         /// Pins can be addressed by id, by name or by index, and every group of overloads below
         /// follows this pattern; the index forms call the "Ix" entry points because an index and an
         /// id would otherwise be ambiguous.
         /// </summary>
-        internal bool HasPin(PinId pinId) { return OctaneUIVM.OctanePlugin.ApiNode_HasPin(this.IntPtr, pinId); }
-        internal bool HasPin(String name) { return OctaneUIVM.OctanePlugin.ApiNode_HasPin(this.IntPtr, name); }
-        internal bool HasPin(uint index) { return OctaneUIVM.OctanePlugin.ApiNode_HasPinIx(this.IntPtr, index); }
+        internal bool HasPin(PinId pinId) { return OctanePlugin.ApiNode_HasPin(this.IntPtr, pinId); }
+        internal bool HasPin(String name) { return OctanePlugin.ApiNode_HasPin(this.IntPtr, name); }
+        internal bool HasPin(uint index) { return OctanePlugin.ApiNode_HasPinIx(this.IntPtr, index); }
 
         /// <summary>
         /// Returns false when no pin matches; foundIndex is only meaningful when the result is
@@ -73,23 +73,23 @@ namespace OctaneUI
         /// </summary>
         internal bool FindPin(PinId id, out uint foundIndex)
         {
-            return OctaneUIVM.OctanePlugin.ApiNode_FindPin(IntPtr, id, out foundIndex);
+            return OctanePlugin.ApiNode_FindPin(IntPtr, id, out foundIndex);
         }
 
         internal bool FindPin(String name, out uint foundIndex)
         {
-            return OctaneUIVM.OctanePlugin.ApiNode_FindPin(IntPtr, name, out foundIndex);
+            return OctanePlugin.ApiNode_FindPin(IntPtr, name, out foundIndex);
         }
 
         /// <summary>
         /// The native result is cast straight to PinId without any check on the value.
         /// </summary>
-        internal PinId PinId(String name) { return (PinId) OctaneUIVM.OctanePlugin.ApiNode_PinId(this.IntPtr, name); }
-        internal PinId PinId(uint index) { return (PinId) OctaneUIVM.OctanePlugin.ApiNode_PinIdIx(this.IntPtr, index); }
+        internal PinId PinId(String name) { return (PinId) OctanePlugin.ApiNode_PinId(this.IntPtr, name); }
+        internal PinId PinId(uint index) { return (PinId) OctanePlugin.ApiNode_PinIdIx(this.IntPtr, index); }
 
         internal String PinName(PinId id)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_PinName(IntPtr, id);
+            IntPtr handle = OctanePlugin.ApiNode_PinName(IntPtr, id);
             // The native string is copied into a managed string as ANSI text; a zero pointer means
             // there is no such pin, and the method returns null instead of throwing.
             String s = (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
@@ -98,86 +98,86 @@ namespace OctaneUI
 
         internal String PinName(uint index)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_PinNameIx(IntPtr, index);
+            IntPtr handle = OctanePlugin.ApiNode_PinNameIx(IntPtr, index);
             String s = (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
             return s;
         }
 
         internal String PinLabel(PinId id)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_PinLabel(IntPtr, id);
+            IntPtr handle = OctanePlugin.ApiNode_PinLabel(IntPtr, id);
             String s = (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
             return s;
         }
 
         internal String PinLabel(String name)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_PinLabel(IntPtr, name);
+            IntPtr handle = OctanePlugin.ApiNode_PinLabel(IntPtr, name);
             String s = (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
             return s;
         }
 
         internal String PinLabel(uint index)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_PinLabelIx(IntPtr, index);
+            IntPtr handle = OctanePlugin.ApiNode_PinLabelIx(IntPtr, index);
             String s = (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
             return s;
         }
 
-        internal NodePinType PinType(PinId id) { return (NodePinType)OctaneUIVM.OctanePlugin.ApiNode_PinType(IntPtr, id); }
-        internal NodePinType PinType(String name) { return (NodePinType)OctaneUIVM.OctanePlugin.ApiNode_PinType(IntPtr, name); }
-        internal NodePinType PinType(uint index) { return (NodePinType)OctaneUIVM.OctanePlugin.ApiNode_PinTypeIx(IntPtr, index); }
+        internal NodePinType PinType(PinId id) { return (NodePinType)OctanePlugin.ApiNode_PinType(IntPtr, id); }
+        internal NodePinType PinType(String name) { return (NodePinType)OctanePlugin.ApiNode_PinType(IntPtr, name); }
+        internal NodePinType PinType(uint index) { return (NodePinType)OctanePlugin.ApiNode_PinTypeIx(IntPtr, index); }
 
         internal NodePinInfo PinInfo(PinId id)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_PinInfo(IntPtr, id);
-            return (handle != IntPtr.Zero) ? new NodePinInfo((OctaneUIVM.OctanePlugin.ApiNodePinInfo)Marshal.PtrToStructure(handle, typeof(OctaneUIVM.OctanePlugin.ApiNodePinInfo))) : null;
+            IntPtr handle = OctanePlugin.ApiNode_PinInfo(IntPtr, id);
+            return (handle != IntPtr.Zero) ? new NodePinInfo((OctanePlugin.ApiNodePinInfo)Marshal.PtrToStructure(handle, typeof(OctanePlugin.ApiNodePinInfo))) : null;
         }
 
         internal NodePinInfo PinInfo(String name)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_PinInfo(IntPtr, name);
-            return (handle != IntPtr.Zero) ? new NodePinInfo((OctaneUIVM.OctanePlugin.ApiNodePinInfo)Marshal.PtrToStructure(handle, typeof(OctaneUIVM.OctanePlugin.ApiNodePinInfo))) : null;
+            IntPtr handle = OctanePlugin.ApiNode_PinInfo(IntPtr, name);
+            return (handle != IntPtr.Zero) ? new NodePinInfo((OctanePlugin.ApiNodePinInfo)Marshal.PtrToStructure(handle, typeof(OctanePlugin.ApiNodePinInfo))) : null;
         }
 
         internal NodePinInfo PinInfo(uint index)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_PinInfoIx(IntPtr, index);
-            return (handle != IntPtr.Zero) ? new NodePinInfo((OctaneUIVM.OctanePlugin.ApiNodePinInfo)Marshal.PtrToStructure(handle, typeof(OctaneUIVM.OctanePlugin.ApiNodePinInfo))) : null;
+            IntPtr handle = OctanePlugin.ApiNode_PinInfoIx(IntPtr, index);
+            return (handle != IntPtr.Zero) ? new NodePinInfo((OctanePlugin.ApiNodePinInfo)Marshal.PtrToStructure(handle, typeof(OctanePlugin.ApiNodePinInfo))) : null;
         }
 
         internal bool CanConnectTo(PinId pinId, OctaneNode sourceNode, bool doCycleCheck = false)
         {
             // A null source node is passed as a zero handle, which asks the native side about
             // connecting nothing to the pin.
-            return OctaneUIVM.OctanePlugin.ApiNode_CanConnectTo(this.IntPtr, pinId, (sourceNode == null) ? IntPtr.Zero : sourceNode.IntPtr, doCycleCheck);
+            return OctanePlugin.ApiNode_CanConnectTo(this.IntPtr, pinId, (sourceNode == null) ? IntPtr.Zero : sourceNode.IntPtr, doCycleCheck);
         }
 
         internal bool CanConnectTo(String name, OctaneNode sourceNode, bool doCycleCheck = false)
         {
-            return OctaneUIVM.OctanePlugin.ApiNode_CanConnectTo(this.IntPtr, name, (sourceNode == null) ? IntPtr.Zero : sourceNode.IntPtr, doCycleCheck);
+            return OctanePlugin.ApiNode_CanConnectTo(this.IntPtr, name, (sourceNode == null) ? IntPtr.Zero : sourceNode.IntPtr, doCycleCheck);
         }
 
         internal bool CanConnectTo(uint index, OctaneNode sourceNode, bool doCycleCheck = false)
         {
-            return OctaneUIVM.OctanePlugin.ApiNode_CanConnectToIx(this.IntPtr, index, (sourceNode == null) ? IntPtr.Zero : sourceNode.IntPtr, doCycleCheck);
+            return OctanePlugin.ApiNode_CanConnectToIx(this.IntPtr, index, (sourceNode == null) ? IntPtr.Zero : sourceNode.IntPtr, doCycleCheck);
         }
 
         internal void ConnectTo(PinId pinId, OctaneNode sourceNode, bool evaluate = true, bool doCycleCheck = false)
         {
             // Passing a null source sends a zero handle, the same as in CanConnectTo; evaluate and
             // doCycleCheck are forwarded unchanged.
-            OctaneUIVM.OctanePlugin.ApiNode_ConnectTo(this.IntPtr, pinId, (sourceNode == null) ? IntPtr.Zero : sourceNode.IntPtr, evaluate, doCycleCheck);
+            OctanePlugin.ApiNode_ConnectTo(this.IntPtr, pinId, (sourceNode == null) ? IntPtr.Zero : sourceNode.IntPtr, evaluate, doCycleCheck);
         }
 
         internal void ConnectTo(String name, OctaneNode sourceNode, bool evaluate = true, bool doCycleCheck = false)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_ConnectTo(this.IntPtr, name, (sourceNode == null) ? IntPtr.Zero : sourceNode.IntPtr, evaluate, doCycleCheck);
+            OctanePlugin.ApiNode_ConnectTo(this.IntPtr, name, (sourceNode == null) ? IntPtr.Zero : sourceNode.IntPtr, evaluate, doCycleCheck);
         }
 
         internal void ConnectTo(uint index, OctaneNode sourceNode, bool evaluate = true, bool doCycleCheck = false)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_ConnectToIx(this.IntPtr, index, (sourceNode == null) ? IntPtr.Zero : sourceNode.IntPtr, evaluate, doCycleCheck);
+            OctanePlugin.ApiNode_ConnectToIx(this.IntPtr, index, (sourceNode == null) ? IntPtr.Zero : sourceNode.IntPtr, evaluate, doCycleCheck);
         }
 
         /// <summary>
@@ -186,37 +186,37 @@ namespace OctaneUI
         /// </summary>
         internal OctaneNode ConnectedNode(PinId pinId)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_ConnectedNode(this.IntPtr, pinId);
+            IntPtr handle = OctanePlugin.ApiNode_ConnectedNode(this.IntPtr, pinId);
             return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
         }
 
         internal OctaneNode ConnectedNode(String name)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_ConnectedNode(this.IntPtr, name);
+            IntPtr handle = OctanePlugin.ApiNode_ConnectedNode(this.IntPtr, name);
             return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
         }
 
         internal OctaneNode ConnectedNode(uint index)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_ConnectedNodeIx(this.IntPtr, index);
+            IntPtr handle = OctanePlugin.ApiNode_ConnectedNodeIx(this.IntPtr, index);
             return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
         }
 
         internal OctaneNode InputNode(PinId pinId)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_InputNode(this.IntPtr, pinId);
+            IntPtr handle = OctanePlugin.ApiNode_InputNode(this.IntPtr, pinId);
             return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
         }
 
         internal OctaneNode InputNode(String name)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_InputNode(this.IntPtr, name);
+            IntPtr handle = OctanePlugin.ApiNode_InputNode(this.IntPtr, name);
             return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
         }
 
         internal OctaneNode InputNode(uint index)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_InputNodeIx(this.IntPtr, index);
+            IntPtr handle = OctanePlugin.ApiNode_InputNodeIx(this.IntPtr, index);
             return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
         }
 
@@ -226,19 +226,19 @@ namespace OctaneUI
         /// </summary>
         internal OctaneItem OwnedItem(PinId pinId)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_OwnedItem(this.IntPtr, pinId);
+            IntPtr handle = OctanePlugin.ApiNode_OwnedItem(this.IntPtr, pinId);
             return (handle != IntPtr.Zero) ? new OctaneItem(handle) : null;
         }
 
         internal OctaneItem OwnedItem(String name)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_OwnedItem(this.IntPtr, name);
+            IntPtr handle = OctanePlugin.ApiNode_OwnedItem(this.IntPtr, name);
             return (handle != IntPtr.Zero) ? new OctaneItem(handle) : null;
         }
 
         internal OctaneItem OwnedItem(uint index)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_OwnedItemIx(this.IntPtr, index);
+            IntPtr handle = OctanePlugin.ApiNode_OwnedItemIx(this.IntPtr, index);
             return (handle != IntPtr.Zero) ? new OctaneItem(handle) : null;
         }
 
@@ -248,19 +248,19 @@ namespace OctaneUI
         /// </summary>
         internal OctaneNode CreateInternal(PinId pinId, NodeType type, bool configurePins = true, bool evaluate = true)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_CreateInternal(this.IntPtr, pinId, type, configurePins, evaluate);
+            IntPtr handle = OctanePlugin.ApiNode_CreateInternal(this.IntPtr, pinId, type, configurePins, evaluate);
             return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
         }
 
         internal OctaneNode CreateInternal(String name, NodeType type, bool configurePins = true, bool evaluate = true)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_CreateInternal(this.IntPtr, name, type, configurePins, evaluate);
+            IntPtr handle = OctanePlugin.ApiNode_CreateInternal(this.IntPtr, name, type, configurePins, evaluate);
             return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
         }
 
         internal OctaneNode CreateInternal(uint index, NodeType type, bool configurePins = true, bool evaluate = true)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_CreateInternalIx(this.IntPtr, index, type, configurePins, evaluate);
+            IntPtr handle = OctanePlugin.ApiNode_CreateInternalIx(this.IntPtr, index, type, configurePins, evaluate);
             return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
         }
 
@@ -270,19 +270,19 @@ namespace OctaneUI
         /// </summary>
         internal OctaneNodeGraph CreateInternal(PinId pinId, NodeGraphType type, bool evaluate = true)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_CreateInternal(this.IntPtr, pinId, type, evaluate);
+            IntPtr handle = OctanePlugin.ApiNode_CreateInternal(this.IntPtr, pinId, type, evaluate);
             return (handle != IntPtr.Zero) ? new OctaneNodeGraph(handle) : null;
         }
 
         internal OctaneNodeGraph CreateInternal(String name, NodeGraphType type, bool evaluate = true)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_CreateInternal(this.IntPtr, name, type, evaluate);
+            IntPtr handle = OctanePlugin.ApiNode_CreateInternal(this.IntPtr, name, type, evaluate);
             return (handle != IntPtr.Zero) ? new OctaneNodeGraph(handle) : null;
         }
 
         internal OctaneNodeGraph CreateInternal(uint index, NodeGraphType type, bool evaluate = true)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_CreateInternalIx(this.IntPtr, index, type, evaluate);
+            IntPtr handle = OctanePlugin.ApiNode_CreateInternalIx(this.IntPtr, index, type, evaluate);
             return (handle != IntPtr.Zero) ? new OctaneNodeGraph(handle) : null;
         }
 
@@ -290,19 +290,19 @@ namespace OctaneUI
         {
             // sourceItem is dereferenced without a check, so passing null throws a
             // NullReferenceException.
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_CopyFrom(this.IntPtr, id, sourceItem.IntPtr);
+            IntPtr handle = OctanePlugin.ApiNode_CopyFrom(this.IntPtr, id, sourceItem.IntPtr);
             return (handle != IntPtr.Zero) ? new OctaneItem(handle) : null;
         }
 
         internal OctaneItem CopyFrom(String name, OctaneItem sourceItem)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_CopyFrom(this.IntPtr, name, sourceItem.IntPtr);
+            IntPtr handle = OctanePlugin.ApiNode_CopyFrom(this.IntPtr, name, sourceItem.IntPtr);
             return (handle != IntPtr.Zero) ? new OctaneItem(handle) : null;
         }
 
         internal OctaneItem CopyFrom(uint index, OctaneItem sourceItem)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNode_CopyFromIx(this.IntPtr, index, sourceItem.IntPtr);
+            IntPtr handle = OctanePlugin.ApiNode_CopyFromIx(this.IntPtr, index, sourceItem.IntPtr);
             return (handle != IntPtr.Zero) ? new OctaneItem(handle) : null;
         }
 
@@ -313,93 +313,93 @@ namespace OctaneUI
         internal bool GetPinBool(PinId id)
         {
             bool value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
             return value;
         }
 
         internal bool GetPinBool(String name)
         {
             bool value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
             return value;
         }
 
         internal bool GetPinBool(uint index)
         {
             bool value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
+            OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
             return value;
         }
 
         internal void SetPinValue(PinId id, bool value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, id, value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, id, value, evaluate);
         }
 
         internal void SetPinValue(String name, bool value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, name, value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, name, value, evaluate);
         }
 
         internal void SetPinValue(uint index, bool value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, value, evaluate);
+            OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, value, evaluate);
         }
 
         internal int GetPinInt(PinId id)
         {
             int value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
             return value;
         }
 
         internal int GetPinInt(String name)
         {
             int value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
             return value;
         }
 
         internal int GetPinInt(uint index)
         {
             int value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
+            OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
             return value;
         }
 
         internal void SetPinValue(PinId id, int value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, id, value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, id, value, evaluate);
         }
 
         internal void SetPinValue(String name, int value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, name, value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, name, value, evaluate);
         }
 
         internal void SetPinValue(uint index, int value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, value, evaluate);
+            OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, value, evaluate);
         }
 
         internal OctaneInt2 GetPinInt2(PinId id)
         {
             OctaneInt2 value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
             return value;
         }
 
         internal OctaneInt2 GetPinInt2(String name)
         {
             OctaneInt2 value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
             return value;
         }
 
         internal OctaneInt2 GetPinInt2(uint index)
         {
             OctaneInt2 value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
+            OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
             return value;
         }
 
@@ -409,197 +409,197 @@ namespace OctaneUI
         /// </summary>
         internal void SetPinValue(PinId id, OctaneInt2 value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, id, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, id, ref value, evaluate);
         }
 
         internal void SetPinValue(String name, OctaneInt2 value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, name, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, name, ref value, evaluate);
         }
 
         internal void SetPinValue(uint index, OctaneInt2 value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, ref value, evaluate);
         }
 
         internal OctaneInt3 GetPinInt3(PinId id)
         {
             OctaneInt3 value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
             return value;
         }
 
         internal OctaneInt3 GetPinInt3(String name)
         {
             OctaneInt3 value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
             return value;
         }
 
         internal OctaneInt3 GetPinInt3(uint index)
         {
             OctaneInt3 value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
+            OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
             return value;
         }
 
         internal void SetPinValue(PinId id, OctaneInt3 value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, id, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, id, ref value, evaluate);
         }
 
         internal void SetPinValue(String name, OctaneInt3 value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, name, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, name, ref value, evaluate);
         }
 
         internal void SetPinValue(uint index, OctaneInt3 value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, ref value, evaluate);
         }
 
         internal float GetPinFloat(PinId id)
         {
             float value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
             return value;
         }
 
         internal float GetPinFloat(String name)
         {
             float value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
             return value;
         }
 
         internal float GetPinFloat(uint index)
         {
             float value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
+            OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
             return value;
         }
 
         internal void SetPinValue(PinId id, float value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, id, value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, id, value, evaluate);
         }
 
         internal void SetPinValue(String name, float value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, name, value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, name, value, evaluate);
         }
 
         internal void SetPinValue(uint index, float value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, value, evaluate);
+            OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, value, evaluate);
         }
 
         internal OctaneFloat2 GetPinFloat2(PinId id)
         {
             OctaneFloat2 value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
             return value;
         }
 
         internal OctaneFloat2 GetPinFloat2(String name)
         {
             OctaneFloat2 value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
             return value;
         }
 
         internal OctaneFloat2 GetPinFloat2(uint index)
         {
             OctaneFloat2 value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
+            OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
             return value;
         }
 
         internal void SetPinValue(PinId id, OctaneFloat2 value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, id, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, id, ref value, evaluate);
         }
 
         internal void SetPinValue(String name, OctaneFloat2 value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, name, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, name, ref value, evaluate);
         }
 
         internal void SetPinValue(uint index, OctaneFloat2 value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, ref value, evaluate);
         }
 
         internal OctaneFloat3 GetPinFloat3(PinId id)
         {
             OctaneFloat3 value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
             return value;
         }
 
         internal OctaneFloat3 GetPinFloat3(String name)
         {
             OctaneFloat3 value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
             return value;
         }
 
         internal OctaneFloat3 GetPinFloat3(uint index)
         {
             OctaneFloat3 value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
+            OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
             return value;
         }
 
         internal void SetPinValue(PinId id, OctaneFloat3 value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, id, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, id, ref value, evaluate);
         }
 
         internal void SetPinValue(String name, OctaneFloat3 value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, name, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, name, ref value, evaluate);
         }
 
         internal void SetPinValue(uint index, OctaneFloat3 value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, ref value, evaluate);
         }
 
         internal OctaneMatrix GetPinMatrix(PinId id)
         {
             OctaneMatrix value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, id, out value);
             return value;
         }
 
         internal OctaneMatrix GetPinMatrix(String name)
         {
             OctaneMatrix value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
+            OctanePlugin.ApiNode_GetPinValue(IntPtr, name, out value);
             return value;
         }
 
         internal OctaneMatrix GetPinMatrix(uint index)
         {
             OctaneMatrix value;
-            OctaneUIVM.OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
+            OctanePlugin.ApiNode_GetPinValueIx(IntPtr, index, out value);
             return value;
         }
 
         internal void SetPinValue(PinId id, OctaneMatrix value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, id, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, id, ref value, evaluate);
         }
 
         internal void SetPinValue(String name, OctaneMatrix value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValue(IntPtr, name, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValue(IntPtr, name, ref value, evaluate);
         }
 
         internal void SetPinValue(uint index, OctaneMatrix value, bool evaluate = true)
         {
-            OctaneUIVM.OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, ref value, evaluate);
+            OctanePlugin.ApiNode_SetPinValueIx(IntPtr, index, ref value, evaluate);
         }
     }
 }

@@ -16,17 +16,17 @@ namespace OctaneUI
         {
             // ownerGraph is dereferenced without a check, so a null owner throws before the native
             // call is made.
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNodeGraph_Create(type, ownerGraph.IntPtr);
+            IntPtr handle = OctanePlugin.ApiNodeGraph_Create(type, ownerGraph.IntPtr);
             return (handle != IntPtr.Zero) ? new OctaneNodeGraph(handle) : null;
         }
 
         internal NodeGraphInfo Info()
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNodeGraph_Info(IntPtr);
-            return (handle != IntPtr.Zero) ? new NodeGraphInfo((OctaneUIVM.OctanePlugin.ApiNodeGraphInfo) Marshal.PtrToStructure(handle, typeof(OctaneUIVM.OctanePlugin.ApiNodeGraphInfo))) : null;
+            IntPtr handle = OctanePlugin.ApiNodeGraph_Info(IntPtr);
+            return (handle != IntPtr.Zero) ? new NodeGraphInfo((OctanePlugin.ApiNodeGraphInfo) Marshal.PtrToStructure(handle, typeof(OctanePlugin.ApiNodeGraphInfo))) : null;
         }
 
-        internal NodeGraphType Type { get { return (NodeGraphType) OctaneUIVM.OctanePlugin.ApiNodeGraph_Type(this.IntPtr); } }
+        internal NodeGraphType Type { get { return (NodeGraphType) OctanePlugin.ApiNodeGraph_Type(this.IntPtr); } }
 
         /// <summary>
         /// The native call fills a freshly created native item array, which GetItemArray then
@@ -34,8 +34,8 @@ namespace OctaneUI
         /// </summary>
         internal OctaneItem[] GetOwnedItems()
         {
-            IntPtr itemArrayHandle = OctaneUIVM.OctanePlugin.ApiItemArray_Create();
-            OctaneUIVM.OctanePlugin.ApiNodeGraph_GetOwnedItems(this.IntPtr, itemArrayHandle);
+            IntPtr itemArrayHandle = OctanePlugin.ApiItemArray_Create();
+            OctanePlugin.ApiNodeGraph_GetOwnedItems(this.IntPtr, itemArrayHandle);
             OctaneItem[] items = GetItemArray(itemArrayHandle);
             return items;
         }
@@ -46,16 +46,16 @@ namespace OctaneUI
         /// </summary>
         internal OctaneNode[] GetInputNodes()
         {
-            IntPtr itemArrayHandle = OctaneUIVM.OctanePlugin.ApiItemArray_Create();
-            OctaneUIVM.OctanePlugin.ApiNodeGraph_GetInputNodes(this.IntPtr, itemArrayHandle);
+            IntPtr itemArrayHandle = OctanePlugin.ApiItemArray_Create();
+            OctanePlugin.ApiNodeGraph_GetInputNodes(this.IntPtr, itemArrayHandle);
             OctaneNode[] nodes = GetNodeArray(itemArrayHandle);
             return nodes;
         }
 
         internal OctaneNode[] GetOutputNodes()
         {
-            IntPtr itemArrayHandle = OctaneUIVM.OctanePlugin.ApiItemArray_Create();
-            OctaneUIVM.OctanePlugin.ApiNodeGraph_GetOutputNodes(this.IntPtr, itemArrayHandle);
+            IntPtr itemArrayHandle = OctanePlugin.ApiItemArray_Create();
+            OctanePlugin.ApiNodeGraph_GetOutputNodes(this.IntPtr, itemArrayHandle);
             OctaneNode[] nodes = GetNodeArray(itemArrayHandle);
             return nodes;
         }
@@ -65,28 +65,28 @@ namespace OctaneUI
         /// </summary>
         internal OctaneNode[] FindNodes(NodeType type, bool recurse = false)
         {
-            IntPtr nodeArrayHandle = OctaneUIVM.OctanePlugin.ApiNodeArray_Create();
-            OctaneUIVM.OctanePlugin.ApiNodeGraph_FindNodes(this.IntPtr, type, nodeArrayHandle, recurse);
+            IntPtr nodeArrayHandle = OctanePlugin.ApiNodeArray_Create();
+            OctanePlugin.ApiNodeGraph_FindNodes(this.IntPtr, type, nodeArrayHandle, recurse);
             OctaneNode[] nodes = GetNodeArray(nodeArrayHandle);
             return nodes;
         }
 
         internal OctaneNode FindFirstNode(NodeType type)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNodeGraph_FindFirstNode(this.IntPtr, type);
+            IntPtr handle = OctanePlugin.ApiNodeGraph_FindFirstNode(this.IntPtr, type);
             return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
         }
 
         internal OctaneNode FindFirstOutputNode(NodePinType pinType)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNodeGraph_FindFirstOutputNode(this.IntPtr, pinType);
+            IntPtr handle = OctanePlugin.ApiNodeGraph_FindFirstOutputNode(this.IntPtr, pinType);
             return (handle != IntPtr.Zero) ? new OctaneNode(handle) : null;
         }
 
         internal OctaneItem[] FindItemsByName(String name, bool recurse = false)
         {
-            IntPtr itemArrayHandle = OctaneUIVM.OctanePlugin.ApiItemArray_Create();
-            OctaneUIVM.OctanePlugin.ApiNodeGraph_FindItemsByName(this.IntPtr, name, itemArrayHandle, recurse);
+            IntPtr itemArrayHandle = OctanePlugin.ApiItemArray_Create();
+            OctanePlugin.ApiNodeGraph_FindItemsByName(this.IntPtr, name, itemArrayHandle, recurse);
             OctaneItem[] items = GetItemArray(itemArrayHandle);
             return items;
         }
@@ -96,35 +96,35 @@ namespace OctaneUI
         /// </summary>
         internal void Recenter(OctaneFloat2 center)
         {
-            OctaneUIVM.OctanePlugin.ApiNodeGraph_Recenter(this.IntPtr, center);
+            OctanePlugin.ApiNodeGraph_Recenter(this.IntPtr, center);
         }
 
         internal void Clear()
         {
-            OctaneUIVM.OctanePlugin.ApiNodeGraph_Clear(this.IntPtr);
+            OctanePlugin.ApiNodeGraph_Clear(this.IntPtr);
         }
 
         internal void CopyFrom(OctaneNodeGraph source)
         {
             // Zero pointers and a zero count are passed for the optional item-mapping arguments.
-            OctaneUIVM.OctanePlugin.ApiNodeGraph_CopyFrom(this.IntPtr, source.IntPtr, IntPtr.Zero, UIntPtr.Zero, IntPtr.Zero);
+            OctanePlugin.ApiNodeGraph_CopyFrom(this.IntPtr, source.IntPtr, IntPtr.Zero, UIntPtr.Zero, IntPtr.Zero);
         }
 
         internal void CopyFrom(OctaneNodeGraph source, OctaneItem[] origItems, out OctaneItem[] copiedItems)
         {
-            OctaneUIVM.OctanePlugin.ApiNodeGraph_CopyFrom(this.IntPtr, source.IntPtr, IntPtr.Zero, UIntPtr.Zero, IntPtr.Zero);
+            OctanePlugin.ApiNodeGraph_CopyFrom(this.IntPtr, source.IntPtr, IntPtr.Zero, UIntPtr.Zero, IntPtr.Zero);
             copiedItems = null;
         }
 
         internal OctaneItem CopyFrom(OctaneItem sourceItem)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNodeGraph_CopyFrom(this.IntPtr, sourceItem.IntPtr);
+            IntPtr handle = OctanePlugin.ApiNodeGraph_CopyFrom(this.IntPtr, sourceItem.IntPtr);
             return (handle != IntPtr.Zero) ? new OctaneItem(handle) : null;
         }
 
         internal OctaneItem CopyItemTree(OctaneItem rootItem)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiNodeGraph_CopyItemTree(this.IntPtr, rootItem.IntPtr);
+            IntPtr handle = OctanePlugin.ApiNodeGraph_CopyItemTree(this.IntPtr, rootItem.IntPtr);
             return (handle != IntPtr.Zero) ? new OctaneItem(handle) : null;
         }
 
@@ -158,11 +158,11 @@ namespace OctaneUI
 
         internal void ShowWindow()
         {
-            OctaneUIVM.OctanePlugin.ApiNodeGraph_ShowWindow(this.IntPtr);
+            OctanePlugin.ApiNodeGraph_ShowWindow(this.IntPtr);
         }
 
         internal void Unfold(bool recursive = false) {
-            OctaneUIVM.OctanePlugin.ApiNodeGraph_Unfold(this.IntPtr, recursive);
+            OctanePlugin.ApiNodeGraph_Unfold(this.IntPtr, recursive);
         }
     }
 }

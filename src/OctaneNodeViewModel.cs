@@ -46,7 +46,7 @@ namespace OctaneUI
                 // ConfigureEmptyPins creates.
                 uint pinIndex = pinNode.PinCount;
                 int count = PinNode.GetInt(AttributeId.A_NUM_CONTROLPOINTS);
-                PinNode.Set(AttributeId.A_NUM_CONTROLPOINTS, count + 1, commit: true);
+                PinNode.Set(AttributeId.A_NUM_CONTROLPOINTS, count + 1, evaluate: true);
                 // The new pins must exist before PinInfo is read at pinIndex and pinIndex + 1.
                 PinNode.ConfigureEmptyPins();
                 NodePinInfo offsetInfo = PinNode.PinInfo(pinIndex);
@@ -71,7 +71,7 @@ namespace OctaneUI
                 // Nothing is removed at zero, so the pin and stop lists cannot underflow.
                 if (count > 0)
                 {
-                    PinNode.Set(AttributeId.A_NUM_CONTROLPOINTS, count - 1, commit: true);
+                    PinNode.Set(AttributeId.A_NUM_CONTROLPOINTS, count - 1, evaluate: true);
                     // Removes from the end, so this relies on the last two pins and the last stop
                     // being the newest control point.
                     Pins.RemoveAt(Pins.Count - 1); // remove color pin
@@ -432,7 +432,7 @@ namespace OctaneUI
     class RenderTargetViewModel : OctaneNodeViewModel
     {
         internal RenderTargetViewModel()
-            : base(OctaneNode.Create(NodeType.NT_RENDERTARGET, null, true))
+            : base(OctaneNode.Create(NodeType.NT_RENDERTARGET, OctaneProjectManager.RootNodeGraph(), true))
         {
         }
     }

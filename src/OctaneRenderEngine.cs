@@ -26,6 +26,7 @@ namespace OctaneUI
             SizeX = image.mSizeX;
             SizeY = image.mSizeY;
             Pitch = image.mPitch;
+            RenderPassId = image.mRenderPassId;
             BlendedSamplesPerPixel = image.mBlendedSamplesPerPixel;
             CalculatedSamplesPerPixel = image.mCalculatedSamplesPerPixel;
             MaxSamplesPerPixel = image.mMaxSamplesPerPixel;
@@ -365,6 +366,24 @@ namespace OctaneUI
             }
             renderImages = null;
             return false;
+        }
+
+        /// <summary>
+        /// Tonemaps one pass now and copies the result; null when the engine has no image for it.
+        /// </summary>
+        internal static OctaneRenderImage SynchronousTonemap(RenderPassId renderPassId, TonemapType type)
+        {
+            var apiImage = new OctanePlugin.ApiRenderImage();
+            if (!OctanePlugin.ApiRenderEngine_SynchronousTonemap(renderPassId, type, ref apiImage))
+                return null;
+            try
+            {
+                return new OctaneRenderImage(apiImage);
+            }
+            finally
+            {
+                OctanePlugin.ApiRenderEngine_FreeRenderImage(ref apiImage);
+            }
         }
 
         /// <summary>

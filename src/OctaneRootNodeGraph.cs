@@ -10,35 +10,35 @@ namespace OctaneUI
 
         static internal OctaneRootNodeGraph Create(uint version)
         {
-            IntPtr handle = OctaneUIVM.OctanePlugin.ApiRootNodeGraph_Create(version);
+            IntPtr handle = OctanePlugin.ApiRootNodeGraph_Create(version);
             return (handle != IntPtr.Zero) ? new OctaneRootNodeGraph(handle) : null;
         }
 
         internal void Init(uint version)
         {
-            OctaneUIVM.OctanePlugin.ApiRootNodeGraph_Init(this.IntPtr, version);
+            OctanePlugin.ApiRootNodeGraph_Init(this.IntPtr, version);
         }
 
         /// <summary>
         /// Runs conversion and evaluation on this root graph in a single native call.
         /// </summary>
         internal void ConvertAndEvaluate(){
-            OctaneUIVM.OctanePlugin.ApiRootNodeGraph_ConvertAndEvaluate(this.IntPtr);
+            OctanePlugin.ApiRootNodeGraph_ConvertAndEvaluate(this.IntPtr);
         }
 
         internal void UpdateTime(float time, bool sendUpdateEnded){
-            OctaneUIVM.OctanePlugin.ApiRootNodeGraph_UpdateTime(this.IntPtr, time, sendUpdateEnded);
+            OctanePlugin.ApiRootNodeGraph_UpdateTime(this.IntPtr, time, sendUpdateEnded);
         }
 
         internal bool Import(string path, out uint ocsVersion)
         {
-            return OctaneUIVM.OctanePlugin.ApiRootNodeGraph_Import(this.IntPtr, path, out ocsVersion);
+            return OctanePlugin.ApiRootNodeGraph_Import(this.IntPtr, path, out ocsVersion);
         }
         internal bool Import(string xmlString, string baseDirentory, out uint ocsVersion)
         {
             // The length passed is the UTF-16 character count of the managed string; if the native
             // side reads bytes, that count matches the byte count only for single-byte text.
-            return OctaneUIVM.OctanePlugin.ApiRootNodeGraph_Import(this.IntPtr, xmlString, new UIntPtr((uint)xmlString.Length), baseDirentory, out ocsVersion);
+            return OctanePlugin.ApiRootNodeGraph_Import(this.IntPtr, xmlString, new UIntPtr((uint)xmlString.Length), baseDirentory, out ocsVersion);
         }
     }
 }

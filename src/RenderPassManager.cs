@@ -66,7 +66,7 @@ namespace OctaneUI
                 _passById.Add(id, rpInfo);
                 _allPasses.Add(rpInfo);
 
-                if (id == RenderPassId.RP_USE_RENDER_TARGET_SETTINGS)
+                if (id == RenderPassId.RENDER_PASS_BEAUTY)
                     _beautyPass = rpInfo;
             }
 			// Added even if no id matched the render target setting, in which case a null entry is
@@ -95,7 +95,7 @@ namespace OctaneUI
 					_renderPasses.Add(_beautyPass);
 					foreach (var info in _allPasses)
 					{
-						if (info.PinId != PinId.P_RESERVED_INVALID && node.GetPinBool(info.PinId))
+						if (info.PinId != PinId.P_UNKNOWN && node.GetPinBool(info.PinId))
 							_renderPasses.Add(info);
 					}
 
@@ -371,4 +371,20 @@ namespace OctaneUI
 		}
 	}
 
+	class ImageTypeInfo
+	{
+		public string Name { get; set; }
+		public ImageTypeSaving ImageType { get; set; }
+		public string Suffix { get; set; }
+
+		public override string ToString() { return Name; }
+	}
+
+	class CompressionTypeInfo
+	{
+		public string Name { get; set; }
+		public ExrCompressionType CompressionType { get; set; }
+
+		public override string ToString() { return Name; }
+	}
 }
