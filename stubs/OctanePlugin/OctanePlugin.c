@@ -5,7 +5,8 @@
  * DllImports in src/OctanePlugin.cs, with the same C layouts, and keeps a small scene in memory:
  * a started flag, two devices, nodes with pins and attributes, a root graph, the application
  * preferences, a render target, a few render passes and cameras. A scene update "renders": the
- * samples per pixel rise toward the kernel's maximum and the new-image callback fires; the images
+ * samples per pixel rise in steps to the kernel's maximum and the new-image callback fires at
+ * each step; without a render target the render-failure callback fires instead. The images
  * are small RGBA test patterns made from the pass and the samples.
  *
  * Built with: gcc -shared -fPIC -o OctanePlugin.mcx OctanePlugin.c
@@ -738,7 +739,7 @@ int ApiInfo_RenderPassIdToPinId(int id)
     return pass ? pass->pinId : P_UNKNOWN;
 }
 
-/* ---- change manager: a scene update renders one step ---- */
+/* ---- change manager: a scene update renders in steps up to the kernel's maximum ---- */
 
 void ApiChangeManager_Update(void)
 {
@@ -752,10 +753,13 @@ void ApiChangeManager_Update(void)
     Attr *max = kernel ? PinValue(kernel, P_MAX_SAMPLES) : NULL;
     MaxSamples = max && max->ints[0] > 0 ? (float)max->ints[0] : 16;
     float step = MaxSamples / 4 < 1 ? 1 : MaxSamples / 4;
-    Samples = Samples + step > MaxSamples ? MaxSamples : Samples + step;
-    ChangeLevel++;
-    if (NewImageCallback)
-        NewImageCallback(NewImageUserData);
+    while (Samples < MaxSamples)
+    {
+        Samples = Samples + step > MaxSamples ? MaxSamples : Samples + step;
+        ChangeLevel++;
+        if (NewImageCallback)
+            NewImageCallback(NewImageUserData);
+    }
 }
 
 /* ---- render engine ---- */

@@ -26,8 +26,7 @@ namespace OctaneUI.Tests
             Assert.Equal(RenderPassId.RENDER_PASS_Z_DEPTH, image.RenderPassId);
             Assert.True(image.Pitch > image.SizeX * 4);
             Assert.Equal(image.Pitch * image.SizeY, (uint)image.Buffer.Length);
-            Assert.True(image.Started());
-            Assert.False(image.Finished());
+            Assert.True(image.Finished());
 
             OctaneUInt2 size;
             ulong changeLevel;
