@@ -226,27 +226,58 @@ namespace OctaneUI
     }
 
     /// <summary>
-    /// Int pins of one to three components, one entry in Values for each.
+    /// Pins of one to three int or float components, one entry in Values for each; a change to
+    /// one entry writes them all back to the pin node.
     /// </summary>
-    class IntNodeViewModel : PinViewModel
+    abstract class DimNodeViewModel<T> : PinViewModel
     {
-        List<DimValueViewModel<int>> _values = new List<DimValueViewModel<int>>();
+        List<DimValueViewModel<T>> _values = new List<DimValueViewModel<T>>();
 
+        protected DimNodeViewModel(OctaneNode node, uint index, NodePinInfo info, OctaneNode pinNode)
+            : base(node, index, info, pinNode)
+        {
+        }
+
+        public IList<DimValueViewModel<T>> Values
+        {
+            get { return _values; }
+        }
+
+        protected void AddValue(string name, T minimum, T maximum)
+        {
+            int dim = _values.Count;
+            _values.Add(new DimValueViewModel<T>(name, minimum, maximum,
+                () => Read()[dim],
+                value =>
+                {
+                    var values = Read();
+                    values[dim] = value;
+                    Write(values);
+                    ValueChanged("Values");
+                }));
+        }
+
+        protected abstract T[] Read();
+
+        protected abstract void Write(T[] values);
+
+        internal override void Update()
+        {
+            foreach (var value in _values)
+                value.Update();
+        }
+    }
+
+    class IntNodeViewModel : DimNodeViewModel<int>
+    {
         internal IntNodeViewModel(OctaneNode node, uint index, NodePinInfo info, OctaneNode pinNode)
             : base(node, index, info, pinNode)
         {
             for (int dim = 0; dim < info.IntInfo.DimCount; dim++)
             {
-                int d = dim;
-                var dimInfo = info.IntInfo.DimInfos[d];
-                _values.Add(new DimValueViewModel<int>(dimInfo.Name, dimInfo.SliderMinValue, dimInfo.SliderMaxValue,
-                    () => GetDim(d), v => SetDim(d, v)));
+                var dimInfo = info.IntInfo.DimInfos[dim];
+                AddValue(dimInfo.Name, dimInfo.SliderMinValue, dimInfo.SliderMaxValue);
             }
-        }
-
-        public IList<DimValueViewModel<int>> Values
-        {
-            get { return _values; }
         }
 
         /// <summary>
@@ -257,123 +288,79 @@ namespace OctaneUI
             get { return PinInfo.IntInfo.DefaultIsLog; }
         }
 
-        OctaneInt3 Get()
+        protected override int[] Read()
         {
-            switch (_values.Count)
+            switch (Values.Count)
             {
                 case 1:
-                    return new OctaneInt3 { X = PinNode.GetInt(AttributeId.A_VALUE) };
+                    return new[] { PinNode.GetInt(AttributeId.A_VALUE) };
                 case 2:
-                    var v = PinNode.GetInt2(AttributeId.A_VALUE);
-                    return new OctaneInt3 { X = v.X, Y = v.Y };
+                    var v2 = PinNode.GetInt2(AttributeId.A_VALUE);
+                    return new[] { v2.X, v2.Y };
                 default:
-                    return PinNode.GetInt3(AttributeId.A_VALUE);
+                    var v3 = PinNode.GetInt3(AttributeId.A_VALUE);
+                    return new[] { v3.X, v3.Y, v3.Z };
             }
         }
 
-        int GetDim(int dim)
+        protected override void Write(int[] values)
         {
-            var v = Get();
-            return dim == 0 ? v.X : dim == 1 ? v.Y : v.Z;
-        }
-
-        void SetDim(int dim, int value)
-        {
-            var v = Get();
-            if (dim == 0) v.X = value;
-            else if (dim == 1) v.Y = value;
-            else v.Z = value;
-            switch (_values.Count)
+            switch (values.Length)
             {
                 case 1:
-                    PinNode.Set(AttributeId.A_VALUE, v.X, true);
+                    PinNode.Set(AttributeId.A_VALUE, values[0], true);
                     break;
                 case 2:
-                    PinNode.Set(AttributeId.A_VALUE, new OctaneInt2 { X = v.X, Y = v.Y }, true);
+                    PinNode.Set(AttributeId.A_VALUE, new OctaneInt2 { X = values[0], Y = values[1] }, true);
                     break;
                 default:
-                    PinNode.Set(AttributeId.A_VALUE, v, true);
+                    PinNode.Set(AttributeId.A_VALUE, new OctaneInt3 { X = values[0], Y = values[1], Z = values[2] }, true);
                     break;
             }
-            ValueChanged("Values");
-        }
-
-        internal override void Update()
-        {
-            foreach (var value in _values)
-                value.Update();
         }
     }
 
-    /// <summary>
-    /// Float pins of one to three components, one entry in Values for each.
-    /// </summary>
-    class FloatNodeViewModel : PinViewModel
+    class FloatNodeViewModel : DimNodeViewModel<float>
     {
-        List<DimValueViewModel<float>> _values = new List<DimValueViewModel<float>>();
-
         internal FloatNodeViewModel(OctaneNode node, uint index, NodePinInfo info, OctaneNode pinNode)
             : base(node, index, info, pinNode)
         {
             for (int dim = 0; dim < info.FloatInfo.DimCount; dim++)
             {
-                int d = dim;
-                var dimInfo = info.FloatInfo.DimInfos[d];
-                _values.Add(new DimValueViewModel<float>(dimInfo.Name, dimInfo.SliderMinValue, dimInfo.SliderMaxValue,
-                    () => GetDim(d), v => SetDim(d, v)));
+                var dimInfo = info.FloatInfo.DimInfos[dim];
+                AddValue(dimInfo.Name, dimInfo.SliderMinValue, dimInfo.SliderMaxValue);
             }
         }
 
-        public IList<DimValueViewModel<float>> Values
+        protected override float[] Read()
         {
-            get { return _values; }
-        }
-
-        OctaneFloat3 Get()
-        {
-            switch (_values.Count)
+            switch (Values.Count)
             {
                 case 1:
-                    return new OctaneFloat3(PinNode.GetFloat(AttributeId.A_VALUE), 0, 0);
+                    return new[] { PinNode.GetFloat(AttributeId.A_VALUE) };
                 case 2:
-                    var v = PinNode.GetFloat2(AttributeId.A_VALUE);
-                    return new OctaneFloat3(v.X, v.Y, 0);
+                    var v2 = PinNode.GetFloat2(AttributeId.A_VALUE);
+                    return new[] { v2.X, v2.Y };
                 default:
-                    return PinNode.GetFloat3(AttributeId.A_VALUE);
+                    var v3 = PinNode.GetFloat3(AttributeId.A_VALUE);
+                    return new[] { v3.X, v3.Y, v3.Z };
             }
         }
 
-        float GetDim(int dim)
+        protected override void Write(float[] values)
         {
-            var v = Get();
-            return dim == 0 ? v.X : dim == 1 ? v.Y : v.Z;
-        }
-
-        void SetDim(int dim, float value)
-        {
-            var v = Get();
-            if (dim == 0) v.X = value;
-            else if (dim == 1) v.Y = value;
-            else v.Z = value;
-            switch (_values.Count)
+            switch (values.Length)
             {
                 case 1:
-                    PinNode.Set(AttributeId.A_VALUE, v.X, true);
+                    PinNode.Set(AttributeId.A_VALUE, values[0], true);
                     break;
                 case 2:
-                    PinNode.Set(AttributeId.A_VALUE, new OctaneFloat2(v.X, v.Y), true);
+                    PinNode.Set(AttributeId.A_VALUE, new OctaneFloat2(values[0], values[1]), true);
                     break;
                 default:
-                    PinNode.Set(AttributeId.A_VALUE, v, true);
+                    PinNode.Set(AttributeId.A_VALUE, new OctaneFloat3(values[0], values[1], values[2]), true);
                     break;
             }
-            ValueChanged("Values");
-        }
-
-        internal override void Update()
-        {
-            foreach (var value in _values)
-                value.Update();
         }
     }
 
