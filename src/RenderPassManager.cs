@@ -69,7 +69,7 @@ namespace OctaneUI
                 if (id == RenderPassId.RENDER_PASS_BEAUTY)
                     _beautyPass = rpInfo;
             }
-			// Added even if no id matched the render target setting, in which case a null entry is
+			// Added even if no id matched the beauty pass, in which case a null entry is
 			// added.
 			_renderPasses.Add(_beautyPass);
 			_renderPass = _beautyPass;
@@ -376,15 +376,11 @@ namespace OctaneUI
 		public string Name { get; set; }
 		public ImageTypeSaving ImageType { get; set; }
 		public string Suffix { get; set; }
-
-		public override string ToString() { return Name; }
 	}
 
 	class CompressionTypeInfo
 	{
 		public string Name { get; set; }
 		public ExrCompressionType CompressionType { get; set; }
-
-		public override string ToString() { return Name; }
 	}
 }
