@@ -439,8 +439,7 @@ static size_t TonemapPassCount = 1;
 static const char *Cameras[] = { "Camera", "Top", "Front" };
 static char CurrentCamera[64] = "Camera";
 
-static bool SceneChanged, TimeChanged, UpdateInProgress, RenderWindowOpen;
-static int AnimationMode, Tick;
+static bool SceneChanged, TimeChanged;
 static float Samples, MaxSamples = 16;
 static uint64_t ChangeLevel;
 
@@ -908,13 +907,9 @@ void ApiRenderEngine_SaveRenderDeviceConfig(void) { }
 
 /* ---- plug-in ---- */
 
-void Plugin_RenderWindowOpened(void)
-{
-    RenderWindowOpen = true;
-    SceneChanged = true;
-}
+void Plugin_RenderWindowOpened(void) { SceneChanged = true; }
 
-void Plugin_RenderWindowClosed(void) { RenderWindowOpen = false; }
+void Plugin_RenderWindowClosed(void) { }
 
 bool Plugin_HasChanges(void) { return SceneChanged || TimeChanged; }
 
@@ -928,18 +923,18 @@ bool Plugin_ApplyChanges(void)
     return applied;
 }
 
-void Plugin_UpdateInProgress(int isInProgress) { UpdateInProgress = isInProgress; }
+void Plugin_UpdateInProgress(int isInProgress) { (void)isInProgress; }
 
 void Plugin_RenderTargetChanged(void) { SceneChanged = true; }
 
 void Plugin_SetTime(int tick, int isContinuePlaying)
 {
+    (void)tick;
     (void)isContinuePlaying;
-    Tick = tick;
     TimeChanged = true;
 }
 
-void Plugin_SetAnimationMode(int mode) { AnimationMode = mode; }
+void Plugin_SetAnimationMode(int mode) { (void)mode; }
 
 int Plugin_GetCameraNames(const char **names, int count)
 {
