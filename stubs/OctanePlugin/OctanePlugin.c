@@ -6,7 +6,8 @@
  * a started flag, two devices, nodes with pins and attributes, a root graph, the application
  * preferences, a render target, a few render passes and cameras. A scene update "renders": the
  * samples per pixel rise in steps to the kernel's maximum and the new-image callback fires at
- * each step; without a render target the render-failure callback fires instead. The images
+ * each step; without a render target the render-failure callback fires instead. Once an
+ * image is rendered, choosing other tonemapped passes fires the new-image callback once. The images
  * are small RGBA test patterns made from the pass and the samples.
  *
  * Built with: gcc -shared -fPIC -o OctanePlugin.mcx OctanePlugin.c
@@ -778,6 +779,8 @@ bool ApiRenderEngine_SetAsyncTonemapRenderPasses(const ApiArray *passes)
         return false;
     memcpy(TonemapPasses, passes->mData, passes->mSize * sizeof(int));
     TonemapPassCount = passes->mSize;
+    if (Samples > 0 && NewImageCallback)
+        NewImageCallback(NewImageUserData);
     return true;
 }
 
