@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace OctaneUI
@@ -51,6 +52,13 @@ namespace OctaneUI
         internal delegate void ObserverChangeCallback(ChangeEventArgs e);
 
         /// <summary>
+        /// The delegates whose function pointers native code holds, kept here so that they are not
+        /// garbage collected and so that stopping finds the same pointers that were registered.
+        /// </summary>
+        private static ApiOnChangeCallback _observerCallback = ObserverCallback;
+        private static List<ObserverChangeCallback> _callbacks = new List<ObserverChangeCallback>();
+
+        /// <summary>
         /// Native entry point for every observer; the real managed callback comes back as userData
         /// and is rebuilt from that pointer.
         /// </summary>
@@ -77,10 +85,9 @@ namespace OctaneUI
         internal static void ObserveApiItem(OctaneItem item, ObserverChangeCallback callback, ChangeType eventMask)
         {
             ApiObserver observer = new ApiObserver();
-            // The delegates built here are referenced only by their function pointers, so nothing
-            // here keeps them from being garbage collected while native code still holds the
-            // pointers.
-            observer.mCallback = Marshal.GetFunctionPointerForDelegate(new ApiOnChangeCallback(ObserverCallback));
+            callback = _callbacks.Find(registered => registered.Equals(callback)) ?? callback;
+            _callbacks.Add(callback);
+            observer.mCallback = Marshal.GetFunctionPointerForDelegate(_observerCallback);
             observer.mUserData = Marshal.GetFunctionPointerForDelegate(callback);
 
             ApiChangeManager_ObserveApiItem(item.IntPtr, ref observer, (int) eventMask);
@@ -94,7 +101,9 @@ namespace OctaneUI
         {
             IntPtr observerPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(ApiObserver)));
             ApiObserver observer = new ApiObserver();
-            observer.mCallback = Marshal.GetFunctionPointerForDelegate(new ApiOnChangeCallback(ObserverCallback));
+            callback = _callbacks.Find(registered => registered.Equals(callback)) ?? callback;
+            _callbacks.Remove(callback);
+            observer.mCallback = Marshal.GetFunctionPointerForDelegate(_observerCallback);
             observer.mUserData = Marshal.GetFunctionPointerForDelegate(callback);
             // The observer struct is copied into unmanaged memory because this native call takes a
             // pointer; the memory is freed right after the call returns.
@@ -111,7 +120,9 @@ namespace OctaneUI
         {
             IntPtr observerPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(ApiObserver)));
             ApiObserver observer = new ApiObserver();
-            observer.mCallback = Marshal.GetFunctionPointerForDelegate(new ApiOnChangeCallback(ObserverCallback));
+            callback = _callbacks.Find(registered => registered.Equals(callback)) ?? callback;
+            _callbacks.RemoveAll(registered => registered.Equals(callback));
+            observer.mCallback = Marshal.GetFunctionPointerForDelegate(_observerCallback);
             observer.mUserData = Marshal.GetFunctionPointerForDelegate(callback);
             Marshal.StructureToPtr(observer, observerPtr, false);
 
@@ -123,6 +134,7 @@ namespace OctaneUI
         {
             // Called without arguments, with no observer passed to identify a registration.
             ApiChangeManager_StopObserving();
+            _callbacks.Clear();
         }
 
         internal static void Update()

@@ -119,8 +119,11 @@ namespace OctaneUI
       IntPtr itemArray = OctanePlugin.ApiItemArray_Create();
       OctanePlugin.ApiItem_CollectItemTree(IntPtr, itemArray);
       // Because collection is lazy, the result can include items that are not really in the tree.
-      // Callers must not treat every entry as connected.
-      return GetItemArray(itemArray);
+      // Callers must not treat every entry as connected. The handles are copied, so the native
+      // array is deleted before returning.
+      OctaneItem[] items = GetItemArray(itemArray);
+      OctanePlugin.ApiItemArray_Delete(itemArray);
+      return items;
     }
 
     /**
@@ -297,11 +300,11 @@ namespace OctaneUI
     /**
      * Returns a parent node if this item is a pin owned item.
      */
-    internal OctaneNode PinOwner(UInt32 pinIx)
+    internal OctaneNode PinOwner(out UInt32 pinIx)
     {
-      // pinIx selects which owner pin is queried. A zero result, for an item with no pin owner,
-      // gives null.
-      IntPtr ptr = OctanePlugin.ApiItem_PinOwner(_apiItem, pinIx);
+      // pinIx receives the index of the owner's pin. A zero result, for an item with no pin
+      // owner, gives null.
+      IntPtr ptr = OctanePlugin.ApiItem_PinOwner(_apiItem, out pinIx);
       if (ptr != IntPtr.Zero)
       {
         return new OctaneNode(ptr);

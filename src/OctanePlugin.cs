@@ -678,10 +678,10 @@ namespace OctaneUI
 
         /// <summary>
         /// pinIx is an out parameter in the native API. The owner's pin index comes back through
-        /// this pointer-sized slot, so the caller must pass writable memory.
+        /// it.
         /// </summary>
         [DllImport(ExternalApiDll, EntryPoint = "ApiItem_PinOwner")]
-        internal static extern IntPtr ApiItem_PinOwner(IntPtr @this, UInt32 pinIx);
+        internal static extern IntPtr ApiItem_PinOwner(IntPtr @this, out UInt32 pinIx);
 
         // attributes
 
@@ -1986,7 +1986,8 @@ namespace OctaneUI
 
         /// <summary>
         /// Native arrays from ApiItemArray_Create or ApiNodeArray_Create are freed only through the
-        /// matching Delete. Item pointers obtained from Get or Items are invalid afterwards.
+        /// matching Delete. The buffer returned by Items is invalid afterwards; the item handles
+        /// copied out of it stay valid.
         /// </summary>
         [DllImport(ExternalApiDll, EntryPoint = "ApiItemArray_Delete")]
         internal static extern void ApiItemArray_Delete(IntPtr @this);
