@@ -113,9 +113,9 @@ namespace OctaneUI
             if (!Rendering)
                 return;
 
-            string directory = Path.Combine(Preferences2.BaseVideoDirectory, _imageDirectory);
+            string directory = Path.Combine(Preferences.BaseVideoDirectory, _imageDirectory);
             Directory.CreateDirectory(directory);
-            OctaneUIManager.SaveImage2(Path.Combine(directory, _filePrefix + Frame + "." + Suffix(_fileType)), _fileType);
+            OctaneUIManager.SaveImage(Path.Combine(directory, _filePrefix + Frame + "." + Suffix(_fileType)), _fileType);
 
             if (Frame + 1 < FrameCount)
                 OctanePlugin.Plugin_SetTime((Frame + 1) * _ticksPerFrame, true);

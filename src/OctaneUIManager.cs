@@ -214,10 +214,10 @@ namespace OctaneUI
 				_viewModel.ClearBackdrop();
 		}
 
-		internal static void SaveImage2(string filePath, SaveFileType fileType)
+		internal static void SaveImage(string filePath, SaveFileType fileType)
 		{
 			if (_viewModel != null)
-				_viewModel.SaveImage2(filePath, fileType);
+				_viewModel.SaveImage(filePath, fileType);
 		}
 
 		static void _renderWindow_Loaded(object sender, RoutedEventArgs e)

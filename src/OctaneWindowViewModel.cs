@@ -271,7 +271,7 @@ namespace OctaneUI
         /// <summary>
         /// Tonemaps the selected pass for the file type and writes it.
         /// </summary>
-        internal void SaveImage2(string filePath, SaveFileType fileType)
+        internal void SaveImage(string filePath, SaveFileType fileType)
         {
             TonemapType tonemapType;
             switch (fileType)

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace OctaneUI
 {
 	/// <summary>
-	/// Exposes persisted preferences to the settings window; values live in Preferences2 and are
+	/// Exposes persisted preferences to the settings window; values live in Preferences and are
 	/// stored on every set.
 	/// </summary>
 	class PreferencesViewModel : NotificationObject
@@ -22,25 +22,25 @@ namespace OctaneUI
 		{
             // Pushes the stored priority to the engine so it applies before the user opens the
             // preferences.
-            OctaneRenderEngine.RenderPriority = Preferences2.RenderPriority;
+            OctaneRenderEngine.RenderPriority = Preferences.RenderPriority;
 		}
 
         public bool AutoStartRender
 		{
-			get { return Preferences2.AutoStartRender; }
-            set { Preferences2.AutoStartRender = value; }
+			get { return Preferences.AutoStartRender; }
+            set { Preferences.AutoStartRender = value; }
 		}
 
 		public bool HighResTrees
 		{
-			get { return Preferences2.HighResTrees; }
-			set { Preferences2.HighResTrees = value; }
+			get { return Preferences.HighResTrees; }
+			set { Preferences.HighResTrees = value; }
 		}
 
 		public string BaseVideoDirectory
 		{
-			get { return Preferences2.BaseVideoDirectory; }
-			set { Preferences2.BaseVideoDirectory = value; }
+			get { return Preferences.BaseVideoDirectory; }
+			set { Preferences.BaseVideoDirectory = value; }
 		}
 
         public ICommand PickBaseVideoDirectoryCommand
@@ -80,7 +80,7 @@ namespace OctaneUI
 	/// Each setter saves the application settings at once, so a change persists even if the host
 	/// exits without closing the UI.
 	/// </summary>
-	static class Preferences2
+	static class Preferences
 	{
 		public static RenderPriority RenderPriority
 		{

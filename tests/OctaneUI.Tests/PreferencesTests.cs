@@ -17,7 +17,7 @@ namespace OctaneUI.Tests
             var prefs = OctaneProjectManager.ApplicationPreferences();
             foreach (bool allow in new[] { true, false })
             {
-                Preferences2.AllowStatisticsCollection = allow;
+                Preferences.AllowStatisticsCollection = allow;
                 Settings.Default.Reload();
                 Assert.Equal(allow, Settings.Default.AllowStatisticsCollection);
                 Assert.Equal(allow, prefs.GetBool(AttributeId.A_ALLOW_STATISTICS_COLLECTION));
