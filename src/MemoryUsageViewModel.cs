@@ -141,12 +141,12 @@ namespace OctaneUI
         {
             // Memory neither free nor used by the renderer, as a percent; e.g. total 8 GB, free 3,
             // used 4 gives 12.5. Unsigned subtraction wraps if free plus used exceeds total.
-            get { return _totalMem != 0 ? (float)(_totalMem - _freeMem - _usedMem) / (float)_totalMem * 100 : 0; }
+            get { return _totalMem != 0 ? (float)(_totalMem - _freeMem - _usedMem) / _totalMem * 100 : 0; }
         }
 
         public float PercentUsed
         {
-            get { return _totalMem != 0 ? (float)_usedMem / (float)_totalMem * 100 : 0; }
+            get { return _totalMem != 0 ? (float)_usedMem / _totalMem * 100 : 0; }
         }
 
         internal

@@ -1,9 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using OctanePlugin = OctaneUI.OctanePlugin;
-
-
 namespace OctaneUI
 {
     // Holds ApiInfo functions
@@ -16,13 +13,13 @@ namespace OctaneUI
         internal static NodeInfo NodeInfo(NodeType type)
         {
             IntPtr nodeInfoPtr = OctanePlugin.ApiInfo_NodeInfo(type);
-            return nodeInfoPtr != IntPtr.Zero ? new NodeInfo(((OctanePlugin.ApiNodeInfo)Marshal.PtrToStructure(nodeInfoPtr, typeof(OctanePlugin.ApiNodeInfo)))) : null;
+            return nodeInfoPtr != IntPtr.Zero ? new NodeInfo((OctanePlugin.ApiNodeInfo)Marshal.PtrToStructure(nodeInfoPtr, typeof(OctanePlugin.ApiNodeInfo))) : null;
         }
 
         internal static NodeGraphInfo GraphInfo(NodeGraphType type)
         {
             IntPtr graphInfoPtr = OctanePlugin.ApiInfo_GraphInfo(type);
-            return graphInfoPtr != IntPtr.Zero ? new NodeGraphInfo(((OctanePlugin.ApiNodeGraphInfo)Marshal.PtrToStructure(graphInfoPtr, typeof(OctanePlugin.ApiNodeGraphInfo)))) : null;
+            return graphInfoPtr != IntPtr.Zero ? new NodeGraphInfo((OctanePlugin.ApiNodeGraphInfo)Marshal.PtrToStructure(graphInfoPtr, typeof(OctanePlugin.ApiNodeGraphInfo))) : null;
         }
 
         /// <summary>
@@ -32,7 +29,7 @@ namespace OctaneUI
         internal static AttributeInfo AttributeInfo(NodeType type, uint attrIx)
         {
             IntPtr attrInfoPtr = OctanePlugin.ApiInfo_AttributeInfo(type, attrIx);
-            return attrInfoPtr != IntPtr.Zero ? new AttributeInfo(((OctanePlugin.ApiAttributeInfo)Marshal.PtrToStructure(attrInfoPtr, typeof(OctanePlugin.ApiAttributeInfo)))) : null;
+            return attrInfoPtr != IntPtr.Zero ? new AttributeInfo((OctanePlugin.ApiAttributeInfo)Marshal.PtrToStructure(attrInfoPtr, typeof(OctanePlugin.ApiAttributeInfo))) : null;
         }
 
         /// <summary>
@@ -42,13 +39,13 @@ namespace OctaneUI
         internal static AttributeInfo AttributeInfo(NodeGraphType type, uint attrIx)
         {
             IntPtr attrInfoPtr = OctanePlugin.ApiInfo_AttributeInfo(type, attrIx);
-            return attrInfoPtr != IntPtr.Zero ? new AttributeInfo(((OctanePlugin.ApiAttributeInfo)Marshal.PtrToStructure(attrInfoPtr, typeof(OctanePlugin.ApiAttributeInfo)))) : null;
+            return attrInfoPtr != IntPtr.Zero ? new AttributeInfo((OctanePlugin.ApiAttributeInfo)Marshal.PtrToStructure(attrInfoPtr, typeof(OctanePlugin.ApiAttributeInfo))) : null;
         }
 
         internal static NodePinInfo NodePinInfo(NodeType type, uint pinIx)
         {
             IntPtr pinInfoPtr = OctanePlugin.ApiInfo_NodePinInfo(type, pinIx);
-            return pinInfoPtr != IntPtr.Zero ? new NodePinInfo(((OctanePlugin.ApiNodePinInfo)Marshal.PtrToStructure(pinInfoPtr, typeof(OctanePlugin.ApiNodePinInfo)))) : null;
+            return pinInfoPtr != IntPtr.Zero ? new NodePinInfo((OctanePlugin.ApiNodePinInfo)Marshal.PtrToStructure(pinInfoPtr, typeof(OctanePlugin.ApiNodePinInfo))) : null;
         }
 
         /// <summary>
@@ -256,7 +253,7 @@ namespace OctaneUI
                 // ToUInt32 throws OverflowException if the native count does not fit in 32 bits.
                 // Marshal.Copy then needs an int length, so a count above int.MaxValue would not
                 // survive the cast on the next line.
-                int[] intArray = new int[(long)nbIds.ToUInt32()];
+                int[] intArray = new int[nbIds.ToUInt32()];
                 // The data is copied out of engine-owned memory into a managed array. Nothing here
                 // frees the native pointer, so the engine keeps ownership of it.
                 Marshal.Copy(arrayPtr, intArray, 0, (int)nbIds.ToUInt32());

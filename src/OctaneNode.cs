@@ -40,7 +40,7 @@ namespace OctaneUI
             return (handle != IntPtr.Zero) ? new NodeInfo((OctanePlugin.ApiNodeInfo) Marshal.PtrToStructure(handle, typeof(OctanePlugin.ApiNodeInfo))) : null;
         }
 
-        internal NodeType Type { get { return (NodeType) OctanePlugin.ApiNode_Type(this.IntPtr); } }
+        internal NodeType Type { get { return OctanePlugin.ApiNode_Type(this.IntPtr); } }
         /// <summary>
         /// Passing configurePins = false to Create leaves pins unset, and this call fills them in
         /// afterwards.
@@ -82,10 +82,10 @@ namespace OctaneUI
         }
 
         /// <summary>
-        /// The native result is cast straight to PinId without any check on the value.
+        /// The native result is returned as PinId without any check on the value.
         /// </summary>
-        internal PinId PinId(String name) { return (PinId) OctanePlugin.ApiNode_PinId(this.IntPtr, name); }
-        internal PinId PinId(uint index) { return (PinId) OctanePlugin.ApiNode_PinIdIx(this.IntPtr, index); }
+        internal PinId PinId(String name) { return OctanePlugin.ApiNode_PinId(this.IntPtr, name); }
+        internal PinId PinId(uint index) { return OctanePlugin.ApiNode_PinIdIx(this.IntPtr, index); }
 
         internal String PinName(PinId id)
         {
@@ -124,9 +124,9 @@ namespace OctaneUI
             return s;
         }
 
-        internal NodePinType PinType(PinId id) { return (NodePinType)OctanePlugin.ApiNode_PinType(IntPtr, id); }
-        internal NodePinType PinType(String name) { return (NodePinType)OctanePlugin.ApiNode_PinType(IntPtr, name); }
-        internal NodePinType PinType(uint index) { return (NodePinType)OctanePlugin.ApiNode_PinTypeIx(IntPtr, index); }
+        internal NodePinType PinType(PinId id) { return OctanePlugin.ApiNode_PinType(IntPtr, id); }
+        internal NodePinType PinType(String name) { return OctanePlugin.ApiNode_PinType(IntPtr, name); }
+        internal NodePinType PinType(uint index) { return OctanePlugin.ApiNode_PinTypeIx(IntPtr, index); }
 
         internal NodePinInfo PinInfo(PinId id)
         {

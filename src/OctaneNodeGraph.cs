@@ -26,7 +26,7 @@ namespace OctaneUI
             return (handle != IntPtr.Zero) ? new NodeGraphInfo((OctanePlugin.ApiNodeGraphInfo) Marshal.PtrToStructure(handle, typeof(OctanePlugin.ApiNodeGraphInfo))) : null;
         }
 
-        internal NodeGraphType Type { get { return (NodeGraphType) OctanePlugin.ApiNodeGraph_Type(this.IntPtr); } }
+        internal NodeGraphType Type { get { return OctanePlugin.ApiNodeGraph_Type(this.IntPtr); } }
 
         /// <summary>
         /// The native call fills a freshly created native item array, which GetItemArray then
