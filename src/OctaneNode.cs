@@ -92,36 +92,31 @@ namespace OctaneUI
             IntPtr handle = OctanePlugin.ApiNode_PinName(IntPtr, id);
             // The native string is copied into a managed string as ANSI text; a zero pointer means
             // there is no such pin, and the method returns null instead of throwing.
-            String s = (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
-            return s;
+            return (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
         }
 
         internal String PinName(uint index)
         {
             IntPtr handle = OctanePlugin.ApiNode_PinNameIx(IntPtr, index);
-            String s = (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
-            return s;
+            return (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
         }
 
         internal String PinLabel(PinId id)
         {
             IntPtr handle = OctanePlugin.ApiNode_PinLabel(IntPtr, id);
-            String s = (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
-            return s;
+            return (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
         }
 
         internal String PinLabel(String name)
         {
             IntPtr handle = OctanePlugin.ApiNode_PinLabel(IntPtr, name);
-            String s = (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
-            return s;
+            return (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
         }
 
         internal String PinLabel(uint index)
         {
             IntPtr handle = OctanePlugin.ApiNode_PinLabelIx(IntPtr, index);
-            String s = (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
-            return s;
+            return (handle != IntPtr.Zero) ? Marshal.PtrToStringAnsi(handle) : null;
         }
 
         internal NodePinType PinType(PinId id) { return OctanePlugin.ApiNode_PinType(IntPtr, id); }

@@ -36,8 +36,7 @@ namespace OctaneUI
         {
             IntPtr itemArrayHandle = OctanePlugin.ApiItemArray_Create();
             OctanePlugin.ApiNodeGraph_GetOwnedItems(this.IntPtr, itemArrayHandle);
-            OctaneItem[] items = GetItemArray(itemArrayHandle);
-            return items;
+            return GetItemArray(itemArrayHandle);
         }
 
         /// <summary>
@@ -48,16 +47,14 @@ namespace OctaneUI
         {
             IntPtr itemArrayHandle = OctanePlugin.ApiItemArray_Create();
             OctanePlugin.ApiNodeGraph_GetInputNodes(this.IntPtr, itemArrayHandle);
-            OctaneNode[] nodes = GetNodeArray(itemArrayHandle);
-            return nodes;
+            return GetNodeArray(itemArrayHandle);
         }
 
         internal OctaneNode[] GetOutputNodes()
         {
             IntPtr itemArrayHandle = OctanePlugin.ApiItemArray_Create();
             OctanePlugin.ApiNodeGraph_GetOutputNodes(this.IntPtr, itemArrayHandle);
-            OctaneNode[] nodes = GetNodeArray(itemArrayHandle);
-            return nodes;
+            return GetNodeArray(itemArrayHandle);
         }
 
         /// <summary>
@@ -67,8 +64,7 @@ namespace OctaneUI
         {
             IntPtr nodeArrayHandle = OctanePlugin.ApiNodeArray_Create();
             OctanePlugin.ApiNodeGraph_FindNodes(this.IntPtr, type, nodeArrayHandle, recurse);
-            OctaneNode[] nodes = GetNodeArray(nodeArrayHandle);
-            return nodes;
+            return GetNodeArray(nodeArrayHandle);
         }
 
         internal OctaneNode FindFirstNode(NodeType type)
@@ -87,8 +83,7 @@ namespace OctaneUI
         {
             IntPtr itemArrayHandle = OctanePlugin.ApiItemArray_Create();
             OctanePlugin.ApiNodeGraph_FindItemsByName(this.IntPtr, name, itemArrayHandle, recurse);
-            OctaneItem[] items = GetItemArray(itemArrayHandle);
-            return items;
+            return GetItemArray(itemArrayHandle);
         }
 
         /// <summary>

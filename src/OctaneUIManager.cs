@@ -342,11 +342,7 @@ namespace OctaneUI
 				// Yields so the status text is drawn before the blocking apply call.
 				await Dispatcher.Yield();
 
-				bool applyChanges = false;
 				if (OctanePlugin.Plugin_ApplyChanges())
-					applyChanges = true;
-
-				if (applyChanges)
 				{
 					OctanePlugin.Plugin_UpdateInProgress(true);
 					_viewModel.UpdateText = "Compiling Mesh...";
