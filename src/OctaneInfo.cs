@@ -102,7 +102,7 @@ namespace OctaneUI
         /// MinVersion is inclusive and EndVersion exclusive, e.g. Min 2000000 and End 2170000
         /// exclude the default 2170000.
         /// </summary>
-        internal bool IsValidFor(uint version = 2170000u)
+        internal bool IsValidFor(uint version = OctaneVersion.OCTANE_VERSION)
         {
             return version >= MinVersion && version < EndVersion;
         }
@@ -446,7 +446,7 @@ namespace OctaneUI
         /// <summary>
         /// MinVersion is inclusive and EndVersion exclusive, as in AttributeInfo.IsValidFor.
         /// </summary>
-        internal bool IsValidFor(uint version = 2170000u)
+        internal bool IsValidFor(uint version = OctaneVersion.OCTANE_VERSION)
         {
             return version >= MinVersion && version < EndVersion;
         }

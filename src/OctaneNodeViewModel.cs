@@ -36,7 +36,7 @@ namespace OctaneUI
             for (uint i = pinNode.StaticPinCount; i < pinNode.PinCount; i++)
             {
                 var pinInfo = PinNode.PinInfo(i);
-                if (pinInfo.IsValidFor(2170000u))
+                if (pinInfo.IsValidFor(OctaneVersion.OCTANE_VERSION))
                     Pins.Add(PinFactory.Create(PinNode, i, pinInfo));
             }
 
@@ -376,7 +376,7 @@ namespace OctaneUI
                         for (uint i = 0; i < _node.AttrCount; i++)
                         {
                             AttributeInfo info = AttributeInfo.Get(_node.Type, i);
-                            if (info.IsValidFor(2170000u))
+                            if (info.IsValidFor(OctaneVersion.OCTANE_VERSION))
                             {
                                 _params.Add(new AttributeViewModel(_node, info));
                             }
@@ -401,7 +401,7 @@ namespace OctaneUI
                         for (uint i = 0; i < _node.PinCount; i++)
                         {
                             NodePinInfo info = NodePinInfo.Get(_node.Type, i);
-                            if (info.IsValidFor(2170000u))
+                            if (info.IsValidFor(OctaneVersion.OCTANE_VERSION))
                             {
                                 var viewModel = PinFactory.Create(_node, i, info);
                                 if (viewModel != null)

@@ -144,7 +144,7 @@ namespace OctaneUI
             for (uint i = 0; i < pinNode.StaticPinCount; i++)
             {
                 var pinInfo = pinNode.PinInfo(i);
-                if (pinInfo.IsValidFor(2170000u))
+                if (pinInfo.IsValidFor(OctaneVersion.OCTANE_VERSION))
                 {
                     var pin = PinFactory.Create(pinNode, i, pinInfo);
                     if (pin != null)
