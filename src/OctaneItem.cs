@@ -560,7 +560,7 @@ namespace OctaneUI
     /**
      * Clears all attributes from this item.
      */
-    internal void ApiItem_ClearAllAttr(bool evaluate)
+    internal void ClearAllAttr(bool evaluate)
     {
       // evaluate has no default here, unlike ClearAttr, so callers must decide explicitly whether
       // to re-evaluate.
@@ -571,7 +571,7 @@ namespace OctaneUI
      * Reset attribute to its default value (if no default value exists then type specific
      * 'empty' or 'zero' value).
      */
-    internal void ApiItem_ClearAttr(AttributeId id, bool evaluate = true)
+    internal void ClearAttr(AttributeId id, bool evaluate = true)
     {
       // An attribute with no default value is reset to the empty or zero value for its type.
       OctanePlugin.ApiItem_ClearAttr(IntPtr, id, evaluate);
@@ -581,7 +581,7 @@ namespace OctaneUI
      * Reset attribute to its default value (if no default value exists then type specific
      * 'empty' or 'zero' value).
      */
-    internal void ApiItem_ClearAttr(string name, bool evaluate = true)
+    internal void ClearAttr(string name, bool evaluate = true)
     {
       OctanePlugin.ApiItem_ClearAttr(IntPtr, name, evaluate);
     }
@@ -590,7 +590,7 @@ namespace OctaneUI
      * Reset attribute to its default value (if no default value exists then type specific
      * 'empty' or 'zero' value).
      */
-    internal void ApiItem_ClearAttr(UInt32 index, bool evaluate = true)
+    internal void ClearAttr(UInt32 index, bool evaluate = true)
     {
       OctanePlugin.ApiItem_ClearAttrIx(IntPtr, index, evaluate);
     }

@@ -34,11 +34,11 @@ namespace OctaneUI
         {
             return OctanePlugin.ApiRootNodeGraph_Import(this.IntPtr, path, out ocsVersion);
         }
-        internal bool Import(string xmlString, string baseDirentory, out uint ocsVersion)
+        internal bool Import(string xmlString, string baseDirectory, out uint ocsVersion)
         {
             // The length passed is the UTF-16 character count of the managed string; if the native
             // side reads bytes, that count matches the byte count only for single-byte text.
-            return OctanePlugin.ApiRootNodeGraph_Import(this.IntPtr, xmlString, new UIntPtr((uint)xmlString.Length), baseDirentory, out ocsVersion);
+            return OctanePlugin.ApiRootNodeGraph_Import(this.IntPtr, xmlString, new UIntPtr((uint)xmlString.Length), baseDirectory, out ocsVersion);
         }
     }
 }
