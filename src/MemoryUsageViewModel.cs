@@ -5,17 +5,17 @@ namespace OctaneUI
 {
     class MemoryUsageViewModel : NotificationObject
     {
-        UInt64 _usedMem;        // MB
-        UInt64 _freeMem;        // MB
-        UInt64 _totalMem;       // MB
+        UInt64 _usedMem;        // bytes
+        UInt64 _freeMem;        // bytes
+        UInt64 _totalMem;       // bytes
         UInt32 _triCount;
         UInt32 _displTriCount;
         UInt32 _hairCount;
         UInt32 _meshCount;
 
         /// <summary>
-        /// The field holds bytes in spite of the MB comments; the getter divides by 1,000,000, so
-        /// 2,500,000,000 shows as 2500.
+        /// The field holds bytes; the getter gives MB, dividing by 1,000,000, so 2,500,000,000
+        /// shows as 2500.
         /// </summary>
         public UInt64 MemoryUsed
         {
